@@ -44,8 +44,7 @@ public class GameSettings : MonoBehaviour {
 
 	public void displaySettings(){
 		print ("VOLUME: "+PlayerPrefs.GetFloat("volume", 1f));
-		// The default here differs from Start, so an unsaved volume shows differently in each.
-		GameObject.Find ("VolumeSlider").GetComponent<Slider>().value = PlayerPrefs.GetFloat("volume", 0.5f);
+		GameObject.Find ("VolumeSlider").GetComponent<Slider>().value = PlayerPrefs.GetFloat("volume", 0.3f);
 	}
 	public void closeSettings(){
 		PlayerPrefs.SetFloat("volume", hSliderValue);

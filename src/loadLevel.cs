@@ -43,12 +43,11 @@ public class loadLevel : MonoBehaviour {
 	}
 
 	public void nextLevel(){
-		// currentLevel is incremented even at level 70, where no scene is loaded.
 		if (PlayerData.reference.currentLevel < maxLevel) {
 			int num = PlayerData.reference.currentLevel + 1;
 			Application.LoadLevel("level_" + num);
+			++PlayerData.reference.currentLevel;
 		}
-		++PlayerData.reference.currentLevel;
 	}
 
 	public void chooseLevel(string levelName){
