@@ -71,6 +71,7 @@ public static class Scenes {
 		music.AddComponent<AudioSource> ();
 		music.AddComponent<s_MenuMusic> ();
 		music.AddComponent<Jukebox> ().myMusic = new[] { Clip ("menu_1", 3), Clip ("menu_2", 4), Clip ("menu_3", 5) };
+		Make ("RenderOrder").AddComponent<RenderOrder> ();
 		GameObject canvas = Make ("Canvas");
 		Shared (canvas);
 		GameObject buttons = Make ("MenuButtons", canvas, 0, -100, "Button");
@@ -82,13 +83,13 @@ public static class Scenes {
 		highlight.AddComponent<Image> ();
 		highlight.AddComponent<TransperancyIMAGE> ();
 		Add<SwitchBackground> (Make ("BeginnerButton", canvas, 0, -200, "Button"));
-		GameObject options = Make ("OptionsMenu", canvas, 0, 0, "Menu");
-		Add<GameSettings> (options).show = true;
+		Add<GameSettings> (Make ("Settings", canvas, 0, 0, "Menu")).show = true;
+		GameObject options = Make ("OptionsMenu", canvas);
+		options.SetActive (false);
 		GameObject slider = Make ("VolumeSlider", options, 0, 50);
 		slider.AddComponent<Slider> ();
 		slider.AddComponent<VolumeHandler> ();
 		Make ("Options", canvas, 600, 320).AddComponent<displayOptionsMenu> ().menu = options;
-		Make ("RenderOrder").AddComponent<RenderOrder> ();
 		MoveHand move = Add<MoveHand> (Drawn ("Hand", canvas, -100, -250));
 		move.startX = -100;
 		move.startY = -250;
@@ -135,9 +136,12 @@ public static class Scenes {
 		win.SetActive (false);
 		Sprite feather = Resources.Load ("Images/feather", typeof (Sprite)) as Sprite;
 		win.AddComponent<WinScreenScore> ().feather = feather;
+		win.AddComponent<loadLevel> ();
 		Feathers (win, Art ("feather_empty"));
 		Make ("ScoreNumberWin", win, 40, -30).AddComponent<Text> ().enabled = false;
-		Make ("lossScreen", ui).SetActive (false);
+		GameObject loss = Make ("lossScreen", ui);
+		loss.SetActive (false);
+		loss.AddComponent<loadLevel> ();
 		Make ("OptionsButton", ui, 600, 320).AddComponent<Button> ();
 		for (int i = 1; i <= 3; i++) {
 			Make ("Lives" + i, ui, -640 + 40 * i, 320).AddComponent<Image> ().sprite = Art ("egg_life");
@@ -153,7 +157,7 @@ public static class Scenes {
 		music.AddComponent<s_GameMusic> ();
 		music.AddComponent<SoundEffects> ();
 		GameObject cam = Make ("Main Camera", tag: "MainCamera");
-		cam.transform.position = new Vector3 (0, 0, -10);
+		cam.transform.position = new Vector3 (0, 300, -10);
 		cam.AddComponent<Camera> ();
 		cam.AddComponent<CameraScaling> ();
 
