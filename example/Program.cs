@@ -17,6 +17,10 @@ public static class Program {
 		string line;
 		while (!Host.quit && (line = Console.ReadLine ()) != null && line.Trim () != "quit")
 			Run (line);
+		// As a Unity player quits: every object is disabled and destroyed, then the prefs are written.
+		foreach (GameObject g in Host.roots)
+			UnityEngine.Object.Destroy (g);
+		PlayerPrefs.Save ();
 	}
 
 	// Runs one command, then one frame of 1/60 s (N frames for wait N and key KEY N).
@@ -35,7 +39,7 @@ public static class Program {
 				Host.Hold (Enum.Parse<KeyCode> (w [1]), frames);
 				break;
 			case "call":
-				Find (w [1]).SendMessage (w [2], w.Length > 3 ? Arg (w [3]) : null);
+				Clickable (Find (w [1])).SendMessage (w [2], w.Length > 3 ? Arg (w [3]) : null);
 				break;
 			case "slide":
 				Find (w [1]).GetComponent<Slider> ().value = Number (w [2]);
@@ -86,6 +90,14 @@ public static class Program {
 		if (found == null)
 			throw new ArgumentException ("unknown object " + name);
 		return found;
+	}
+
+	// A Button that is disabled, not interactable or not active in the hierarchy can't be clicked.
+	static GameObject Clickable (GameObject g) {
+		Button b = g.GetComponent<Button> ();
+		if (b && !(b.enabled && b.interactable && g.activeInHierarchy))
+			throw new ArgumentException ("button " + g.name + " can't be clicked");
+		return g;
 	}
 
 	// What the event system hands to the object's handlers.

@@ -80,6 +80,8 @@ public class JobTests : Game {
 		Assert.Equal (new[] { "feather", "feather", "feather_empty" }, Find ("Thumb2").GetComponentsInChildren<Image> ().Skip (2).Select (i => i.sprite.name));
 		Assert.False (Find ("Thumb2").transform.FindChild ("lock").GetComponent<Image> ().enabled);
 		Assert.True (Find ("Left").activeSelf);
+		Play ("call Thumb4 LoadLevel");
+		Assert.Equal ("MainMenu", Scene);
 		Play ("call Thumb3 LoadLevel");
 		Assert.Equal ("level_13", Scene);
 		Assert.Equal (13, Data.currentLevel);

@@ -64,6 +64,7 @@ namespace UnityEngine {
 				if (!g.kept)
 					Object.Destroy (g);
 			Application.loadedLevelName = scene;
+			GUI.drawn.Clear ();
 			GameObject.loading = true;
 			build (scene);
 			GameObject.loading = false;
