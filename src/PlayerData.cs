@@ -123,9 +123,12 @@ public class PlayerData: MonoBehaviour {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new GameDataBinder ();
 			FileStream file = File.Open (Application.persistentDataPath + "/data.dat", FileMode.Open);
-			// A damaged file or unexpected type throws here and the stream is left open.
-			GameData data = (GameData)bf.Deserialize (file);
-			file.Close ();
+			GameData data;
+			try {
+				data = (GameData)bf.Deserialize (file);
+			} finally {
+				file.Close ();
+			}
 			unlockedLevels = data.levelProgress;
 			print ("loading progress: " + data.levelProgress);
 			if (data.scores == null) {

@@ -43,11 +43,10 @@ public class SwitchBackground : MonoBehaviour, IPointerClickHandler
 		}
 
 	/// <summary>
-	/// This only loads level 1 while unlocked levels is exactly 1. After that the button does
-	/// nothing.
+	/// Loads level 1, which is always unlocked.
 	/// </summary>
 	public void loadBeginnerLevel(){
-		if (PlayerData.reference.unlockedLevels == 1) {
+		if (PlayerData.reference.unlockedLevels >= 1) {
 						Application.LoadLevel ("level_1");
 				}
 	}

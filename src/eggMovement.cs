@@ -59,7 +59,7 @@ public class eggMovement : MonoBehaviour
         // The spawn position and rotation are captured here so reset can return the egg after a
         // splat.
         startPos = GetComponent<RectTransform>().position;
-        startRot = GetComponent<RectTransform>().rotation.z;
+        startRot = GetComponent<RectTransform>().rotation.eulerAngles.z;
 
         sprRenderer.enabled = false;
 
@@ -199,11 +199,11 @@ public class eggMovement : MonoBehaviour
                 }
 
                 // Launching is a one-shot impulse along the egg's facing, applied on the frame the
-                // key is pressed.
+                // key is pressed, once Rolled has made the body non-kinematic.
                 if (Input.GetKeyDown(KeyCode.UpArrow))
                 {
-                    rBody.AddForce(transform.up * rollForce);
                     setState(EggState.Rolled);
+                    rBody.AddForce(transform.up * rollForce);
                 }
 
                 break;
@@ -280,7 +280,7 @@ public class eggMovement : MonoBehaviour
         eggMesh.transform.rotation = Quaternion.identity;
 
         transform.position = startPos;
-        transform.rotation=Quaternion.Euler(0f,startRot,0f);
+        transform.rotation=Quaternion.Euler(0f,0f,startRot);
         rBody.velocity = Vector2.zero;
         rBody.angularVelocity = 0.0f;
 

@@ -49,6 +49,7 @@ public class GameSettings : MonoBehaviour {
 	public void closeSettings(){
 		PlayerPrefs.SetFloat("volume", hSliderValue);
 		PlayerPrefs.Save();
+		show = false;
 		print ("SETTINGS CLOSED");
 	}
 

@@ -7,7 +7,7 @@ public class panZoomHandler : MonoBehaviour, IPointerClickHandler, IBeginDragHan
 {
 	/// <summary>
 	/// This is a single scene-wide instance. Awake keeps the first instance and logs any duplicate,
-	/// and OnDestroy clears the reference.
+	/// and OnDestroy of the kept instance clears the reference.
 	/// </summary>
 	public static panZoomHandler reference
 	{
@@ -159,12 +159,9 @@ public class panZoomHandler : MonoBehaviour, IPointerClickHandler, IBeginDragHan
 		scrollListeners = new List<IBackScrollHandler>();
 	}
 	
-	/// <summary>
-	/// This clears the static reference even when a duplicate instance is destroyed, which would
-	/// also unset the instance that was kept.
-	/// </summary>
 	public void OnDestroy()
 	{
-		panZoomHandler.reference = null;
+		if(panZoomHandler.reference == this)
+			panZoomHandler.reference = null;
 	}
 }

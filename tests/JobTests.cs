@@ -62,7 +62,11 @@ public class JobTests : Game {
 		new RestartLevel ().restart ();
 		Play ("wait 1", "call winScreen loadMapSelection MapSelection");
 		Assert.Equal ("MapSelection", Scene);
-		Play ("call Buttons levelOne", "call winScreen mainMenu", "call MenuButtons close");
+		Play ("call Buttons levelOne");
+		Win ();
+		Play ("call winScreen mainMenu", "call BeginnerButton loadBeginnerLevel");
+		Assert.Equal ("level_1", Scene);
+		Play ("call winScreen mainMenu", "call MenuButtons close");
 		Assert.Equal ("MainMenu", Scene);
 		Assert.True (Host.quit);
 	}
@@ -89,8 +93,11 @@ public class JobTests : Game {
 
 	[Fact]
 	public void J5_KeysAimLaunchCrackAndSplatTheEgg () {
-		Level ("level_1");
+		Open ("MainMenu");
+		Host.Load ("level_1");
 		Transform egg = Find ("Egg").transform;
+		egg.rotation = Quaternion.AngleAxis (30, Vector3.forward);
+		Play ("wait 1");
 		Play ("key LeftArrow 12");
 		Assert.True (egg.up.x < -0.1f);
 		Play ("key UpArrow");
@@ -112,6 +119,9 @@ public class JobTests : Game {
 		Play ("wait 20");
 		Assert.Equal (2, gameManager.reference.lives);
 		Assert.Equal (EggState.Idle, Egg.getState ());
+		Assert.Equal (-0.5f, egg.up.x, 3);
+		Play ("key UpArrow");
+		Assert.Equal (20f, Get<Rigidbody2D> ("Egg").velocity.magnitude, 3);
 		Win ();
 		Assert.Equal (EggState.Nested, Egg.getState ());
 		Assert.Equal (52f, egg.position.y, 3);
@@ -214,6 +224,8 @@ public class JobTests : Game {
 		Assert.Equal (0.5f, AudioListener.volume, 3);
 		Play ("gui 600 440");
 		Assert.Equal (0.5f, PlayerPrefs.GetFloat ("volume"), 3);
+		Play ("wait 1");
+		Assert.Empty (GUI.drawn);
 
 		Play ("call LevelSelectCanvas toggle", "pointer click Background 5 5");
 		Assert.False (Find ("LevelSelectCanvas").activeSelf);

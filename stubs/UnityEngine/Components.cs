@@ -15,8 +15,12 @@ namespace UnityEngine {
 			set { transform.position = new Vector3 (value.x, value.y, transform.position.z); }
 		}
 
-		// Unity's default force mode: the velocity changes by force times one 0.02 s step.
-		public void AddForce (Vector2 force) { velocity = velocity + force * (0.02f / mass); }
+		// Unity's default force mode: the velocity changes by force times one 0.02 s step. Forces don't
+		// move a kinematic body.
+		public void AddForce (Vector2 force) {
+			if (!isKinematic)
+				velocity = velocity + force * (0.02f / mass);
+		}
 
 		internal void Step (float deltaTime) {
 			if (isKinematic)

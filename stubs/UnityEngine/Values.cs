@@ -58,6 +58,18 @@ namespace UnityEngine {
 			return AngleAxis (y, Vector3.up) * AngleAxis (x, Vector3.right) * AngleAxis (z, Vector3.forward);
 		}
 
+		// The angles that Euler takes back to this rotation, each in degrees from 0 to 360.
+		public Vector3 eulerAngles {
+			get {
+				float ex = (float)Math.Asin (Math.Clamp (-2 * (y * z - w * x), -1, 1));
+				float ey = Mathf.Atan2 (2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+				float ez = Mathf.Atan2 (2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+				return new Vector3 (Degrees (ex), Degrees (ey), Degrees (ez));
+			}
+		}
+
+		static float Degrees (float radians) { return (radians * Mathf.Rad2Deg + 360f) % 360f; }
+
 		public static Quaternion Inverse (Quaternion q) { return new Quaternion (-q.x, -q.y, -q.z, q.w); }
 
 		public static Quaternion operator * (Quaternion a, Quaternion b) {
